@@ -14,6 +14,11 @@ public class video : MonoBehaviour {
 		Chartboost.didCompleteRewardedVideo += Complete;
 		CBExternal.cacheRewardedVideo(CBLocation.Default);
 	}
+
+	// Without this, each death screen shown before would grant the reward again.
+	void OnDestroy(){
+		Chartboost.didCompleteRewardedVideo -= Complete;
+	}
 	
 	// Update is called once per frame
 	void Update () {
