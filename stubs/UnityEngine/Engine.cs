@@ -183,7 +183,10 @@ namespace UnityEngine
 			try { more = timer.routine.MoveNext(); }
 			catch (Exception e) { Print("[exception] " + e.Message); more = false; }
 			if (!more)
+			{
 				timers.Remove(timer);
+				return;
+			}
 			timer.due = time + (timer.routine.Current is WaitForSeconds wait ? wait.seconds : 0);
 		}
 
