@@ -78,7 +78,7 @@ namespace UnityEngine
 			foreach (var b in live.Where(b => b.enabled))
 				Send(b, "Update", null);
 			RunTimers();
-			foreach (var b in Behaviours().Where(b => b.enabled))
+			foreach (var b in live.Where(b => b.enabled))
 				Send(b, "LateUpdate", null);
 			Contacts();
 			mouseDown = false;

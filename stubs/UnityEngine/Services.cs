@@ -34,8 +34,8 @@ namespace UnityEngine
 				path = value;
 				values.Clear();
 				if (File.Exists(path))
-					foreach (var line in File.ReadAllLines(path).Where(l => l.Contains('\t')))
-						values[line.Split('\t')[0]] = line.Split('\t')[1];
+					foreach (var pair in File.ReadAllLines(path).Select(l => l.Split('\t')).Where(p => p.Length == 2))
+						values[pair[0]] = pair[1];
 			}
 		}
 
