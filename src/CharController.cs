@@ -170,6 +170,7 @@ public class CharController : MonoBehaviour {
 
 			}
 			PlayerPrefs.SetInt ("score", score);
+			PlayerPrefs.SetInt ("scoreCounted", 0);
 			PlayerPrefs.SetInt ("coins", coins);
 
 			// A zero step freezes the character until the scene changes.
@@ -198,6 +199,11 @@ public class CharController : MonoBehaviour {
 		// With one argument this call resolves to the engine's Destroy, not back to this
 		// parameterless method.
 		Destroy (gameObject);
+	}
+
+	void OnDestroy(){
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= failed;
+		AdMobAndroidManager.interstitialReceivedAdEvent -= succes;
 	}
 
 	//Cant Load Ad

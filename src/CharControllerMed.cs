@@ -119,6 +119,7 @@ public class CharControllerMed : MonoBehaviour {
 
 			}
 			PlayerPrefs.SetInt ("score", score);
+			PlayerPrefs.SetInt ("scoreCounted", 0);
 			PlayerPrefs.SetInt ("coins", coins);
 
 			// With a zero step the character stays still until the scene switch.
@@ -146,6 +147,11 @@ public class CharControllerMed : MonoBehaviour {
 		Application.LoadLevel (3);
 		// This one-argument Destroy is the engine's, not this method.
 		Destroy (gameObject);
+	}
+
+	void OnDestroy(){
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= failed;
+		AdMobAndroidManager.interstitialReceivedAdEvent -= succes;
 	}
 
 	//Cant Load Ad

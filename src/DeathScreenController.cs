@@ -1,8 +1,8 @@
 /*
  * Builds the death screen from the values the character saved. Start first adds this run's score
- * to the lifetime total, then reports achievements and the leaderboard, and then fills the labels
- * and tints the background by mode. The order matters because CheckAchievements reads the updated
- * total.
+ * to the lifetime total once, then reports achievements and the leaderboard, and then fills the
+ * labels and tints the background by mode. The order matters because CheckAchievements reads the
+ * updated total.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,8 +18,12 @@ public class DeathScreenController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// This runs before CheckAchievements so that the thresholds count this run.
-		PlayerPrefs.SetInt ("overallCoins", PlayerPrefs.GetInt ("overallCoins") + PlayerPrefs.GetInt ("score"));
+		// This runs before CheckAchievements so that the thresholds count this run, and only on the
+		// first visit after a death, so coming back from the shop does not add the run again.
+		if (PlayerPrefs.GetInt ("scoreCounted") == 0) {
+			PlayerPrefs.SetInt ("overallCoins", PlayerPrefs.GetInt ("overallCoins") + PlayerPrefs.GetInt ("score"));
+			PlayerPrefs.SetInt ("scoreCounted", 1);
+		}
 
 		CheckAchievements ();
 

@@ -89,7 +89,7 @@ public class GameController : MonoBehaviour {
 		//Infinte "loop" that waits 'time' every time it is called
 		while (true) {
 			// The wait shrinks by 0.004 per wave: the first is 1 s, and after 100 waves it is 0.6
-			// s.
+			// s; it stops shrinking at 0.2 s.
 			yield return new WaitForSeconds (time);
 
 			//left or right
@@ -126,7 +126,9 @@ public class GameController : MonoBehaviour {
 			} 
 
 			//Decrease the time it waits next loop, more enemies -> faster game
-			time = time - 0.004f;
+			if (time > 0.2f) {
+				time = time - 0.004f;
+			}
 		}
 
 

@@ -71,7 +71,7 @@ public class GameControllerMed : MonoBehaviour {
 		//Infinte "loop" that waits 'time' every time it is called
 		while (true) {
 			// Starting at 1 s and dropping 0.004 each wave, the wait reaches 0.5 s after 125
-			// waves.
+			// waves and stops shrinking at 0.2 s.
 			yield return new WaitForSeconds (time);
 
 			//left or right
@@ -108,7 +108,9 @@ public class GameControllerMed : MonoBehaviour {
 			} 
 
 			//Decrease the time it waits next loop, more enemies -> faster game
-			time = time - 0.004f;
+			if (time > 0.2f) {
+				time = time - 0.004f;
+			}
 		}
 
 

@@ -21,6 +21,13 @@ public class exit : MonoBehaviour {
 		AdMobAndroid.requestInterstital("YOUR_ADMOB_INTERSTITIAL_ID");
 	}
 	
+	void OnDestroy(){
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= failed;
+		AdMobAndroidManager.interstitialDismissingScreenEvent -= closed;
+		Chartboost.didCloseMoreApps -= CheckShow;
+		Chartboost.didCloseInterstitial -= closeInter;
+	}
+	
 	// Update is called once per frame
 	void Update () {	
 	}

@@ -226,6 +226,7 @@ public class GameTests
 	public void TouchingAnEnemyEndsTheRunAndSavesBestScoreAndCoins(int scene, int mode, string best)
 	{
 		Mode(mode);
+		PlayerPrefs.SetInt("scoreCounted", 1);
 		AdMobAndroid.hasAd = true;
 		Start(scene);
 		Run("wait 0.1");
@@ -239,6 +240,21 @@ public class GameTests
 		Assert.Equal(PlayerPrefs.GetInt("score"), PlayerPrefs.GetInt("coins"));
 		Assert.Equal(1, PlayerPrefs.GetInt("adCount"));
 		Assert.DoesNotContain("[ad]", Printed);
+		Run("click shop", "click shopBack", "wait 0.1");
+		Assert.Equal(3, Engine.scene);
+		Assert.Equal(PlayerPrefs.GetInt("score"), PlayerPrefs.GetInt("overallCoins"));
+	}
+
+	[Theory]
+	[InlineData(2, 1)]
+	[InlineData(5, 2)]
+	public void WavesStopSpeedingUpAtTheirShortestWait(int scene, int mode)
+	{
+		Mode(mode);
+		Start(scene);
+		UnityEngine.Object.Destroy(Find("char"));
+		Run("wait 130");
+		Assert.InRange(Engine.objects.Count(o => o.name.StartsWith("enem")), 1, 30);
 	}
 
 	[Fact]
