@@ -226,6 +226,7 @@ public class GameTests
 	public void TouchingAnEnemyEndsTheRunAndSavesBestScoreAndCoins(int scene, int mode, string best)
 	{
 		Mode(mode);
+		// As left by an earlier run's death screen, so this death must count its score anew.
 		PlayerPrefs.SetInt("scoreCounted", 1);
 		AdMobAndroid.hasAd = true;
 		Start(scene);
