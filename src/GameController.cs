@@ -140,37 +140,37 @@ public class GameController : MonoBehaviour {
 		AudioSource audio = GameObject.Find ("audioChar").GetComponent<AudioSource> ();
 		// The saved character name picks the clip; a name that matches none leaves the previous
 		// clip in place.
-		string asd = PlayerPrefs.GetString ("actChar");
+		string actChar = PlayerPrefs.GetString ("actChar");
 
-		if (asd == "cat") {
+		if (actChar == "cat") {
 			audio.clip = cat;
-		} if (asd == "crab") {
+		} if (actChar == "crab") {
 			audio.clip = crab;
-		} if (asd == "croco") {
+		} if (actChar == "croco") {
 			audio.clip = croco;
-		} if (asd == "dolphin") {
+		} if (actChar == "dolphin") {
 			audio.clip = dolphin;
-		} if (asd == "duck") {
+		} if (actChar == "duck") {
 			audio.clip = duck;
-		} if (asd == "frog") {
+		} if (actChar == "frog") {
 			audio.clip = frog;
-		} if (asd == "koala") {
+		} if (actChar == "koala") {
 			audio.clip = koala;
-		} if (asd == "ninja") {
+		} if (actChar == "ninja") {
 			audio.clip = ninja;
-		} if (asd == "octopus") {
+		} if (actChar == "octopus") {
 			audio.clip = octopus;
-		} if (asd == "penguin") {
+		} if (actChar == "penguin") {
 			audio.clip = penguin;
-		} if (asd == "pig") {
+		} if (actChar == "pig") {
 			audio.clip = pig;
-		} if (asd == "platypus") {
+		} if (actChar == "platypus") {
 			audio.clip = platypus;
-		} if (asd == "puffer") {
+		} if (actChar == "puffer") {
 			audio.clip = puffer;
-		} if (asd == "snail") {
+		} if (actChar == "snail") {
 			audio.clip = snail;
-		} if (asd == "whale") {
+		} if (actChar == "whale") {
 			audio.clip = whale;
 		}
 
