@@ -29,15 +29,15 @@ public class DeathScreenController : MonoBehaviour {
 
 		GameObject.Find ("char").GetComponent<UISprite> ().spriteName = PlayerPrefs.GetString ("actChar") + "Back";
 
-		int gM = PlayerPrefs.GetInt ("gameMode");
+		int gameMode = PlayerPrefs.GetInt ("gameMode");
 
 		string getBest = string.Empty;
 
-		if (gM == 1) {
+		if (gameMode == 1) {
 			getBest = "best";
-		} if (gM == 2) {
+		} if (gameMode == 2) {
 			getBest = "bestMed";
-		} if (gM == 3) {
+		} if (gameMode == 3) {
 			getBest = "bestHard";
 		}
 			
@@ -45,13 +45,13 @@ public class DeathScreenController : MonoBehaviour {
 		UITexture bg = GameObject.Find ("bg").GetComponent<UITexture> ();
 
 		// Green, orange and red mark easy, medium and hard.
-		if (gM == 1) {
+		if (gameMode == 1) {
 			bg.color = easyColor;
 		}
-		if (gM == 2) {
+		if (gameMode == 2) {
 			bg.color = medColor;
 		}
-		if (gM == 3) {
+		if (gameMode == 3) {
 			bg.color = hardColor;
 		}
 

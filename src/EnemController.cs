@@ -12,9 +12,9 @@ public class EnemController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		int gM = PlayerPrefs.GetInt ("gameMode");
+		int gameMode = PlayerPrefs.GetInt ("gameMode");
 
-		if (gM == 3) {
+		if (gameMode == 3) {
 
 			// In Ninja the speed is 0.03 per 0.025 s, 1.2 units a second, against 0.8 otherwise.
 			movement = 0.03f;

@@ -12,9 +12,9 @@ public class EnemControllerMed : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		int gM = PlayerPrefs.GetInt ("gameMode");
+		int gameMode = PlayerPrefs.GetInt ("gameMode");
 
-		if (gM == 2) {
+		if (gameMode == 2) {
 
 			movement = 0.02f;
 		}
