@@ -7,7 +7,6 @@
 using UnityEngine;
 
 public class shopButton : MonoBehaviour {
-	static System.Action<bool> gk;
 
 	// Use this for initialization
 	void Start () {	
@@ -21,11 +20,11 @@ public class shopButton : MonoBehaviour {
 	void OnClick(){
 		if (transform.FindChild ("price").GetComponent<UILabel>().enabled){
 			// int.Parse throws if the label text is not a whole number.
-			int coins = int.Parse(transform.FindChild("price").GetComponent<UILabel>().text);
+			int price = int.Parse(transform.FindChild("price").GetComponent<UILabel>().text);
 			int prefCoins = PlayerPrefs.GetInt ("coins");
 			// With a price of 250 and 300 stored coins, 50 coins remain.
-			if (coins <= prefCoins){
-				PlayerPrefs.SetInt("coins", prefCoins-coins);
+			if (price <= prefCoins){
+				PlayerPrefs.SetInt("coins", prefCoins-price);
 				// The active character is stored lowercased.
 				PlayerPrefs.SetString("actChar",GameObject.Find ("name").GetComponent<UILabel>().text.ToLower());
 				GameObject.Find ("price").GetComponent<UILabel>().enabled = false;
@@ -111,7 +110,7 @@ public class shopButton : MonoBehaviour {
 
 	void Unlock(string id){
 		// Reports 100% progress and ignores the success result.
-		Social.ReportProgress(id, (100.0), (bool success) => {
+		Social.ReportProgress(id, 100.0, (bool success) => {
 		});
 	}
 }
