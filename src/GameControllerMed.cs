@@ -74,35 +74,35 @@ public class GameControllerMed : MonoBehaviour {
 			// waves and stops shrinking at 0.2 s.
 			yield return new WaitForSeconds (time);
 
-			//left or right
+			//first or second enemy
 			int enem = Random.Range (0, 2);
 
 			//up or down
 			float y = Random.Range (0.4f, -0.3f);
 
-			int xw = Random.Range (0, 2);
+			int side = Random.Range (0, 2);
 
 			//X position
 			float x = 0;
 
 			// Heads decide the side: x 0.8 with a left prefab, otherwise -0.8 with a right one.
-			if (xw == 0) {
+			if (side == 0) {
 				x = 0.8f;
 			} else {
 				x = -0.8f;
 			}
 
 			// Only one of the four conditions is true per wave, so exactly one enemy spawns.
-			if (enem == 0 && xw == 0) {
+			if (enem == 0 && side == 0) {
 				Instantiate(enem1left, new Vector3(x,y,0), transform.rotation);
 
-			} if (enem == 0 && xw == 1) {
+			} if (enem == 0 && side == 1) {
 				Instantiate(enem1right, new Vector3(x,y,0), transform.rotation);
 
-			} if (enem == 1 && xw == 0) {
+			} if (enem == 1 && side == 0) {
 				Instantiate(enem2left, new Vector3(x,y,0), transform.rotation);
 
-			} if (enem == 1 && xw == 1) {
+			} if (enem == 1 && side == 1) {
 				Instantiate(enem2right, new Vector3(x,y,0), transform.rotation);
 
 			} 
