@@ -62,11 +62,11 @@ public class UIViewport : MonoBehaviour
 			Rect rect = new Rect(mTopLeft.x / Screen.width, mBotRight.y / Screen.height,
 				(mBotRight.x - mTopLeft.x) / Screen.width, (mTopLeft.y - mBotRight.y) / Screen.height);
 			// With fullSize 1 and a rect height of 0.5, the orthographic size becomes 0.5.
-			float offset = fullSize * rect.height;
+			float size = fullSize * rect.height;
 
 			// Assigning only on change avoids rewriting the camera settings every frame.
 			if (rect != mCam.rect) mCam.rect = rect;
-			if (mCam.orthographicSize != offset) mCam.orthographicSize = offset;
+			if (mCam.orthographicSize != size) mCam.orthographicSize = size;
 		}
 	}
 }
