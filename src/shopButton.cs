@@ -20,11 +20,11 @@ public class shopButton : MonoBehaviour {
 	void OnClick(){
 		if (transform.FindChild ("price").GetComponent<UILabel>().enabled){
 			// int.Parse throws if the label text is not a whole number.
-			int price = int.Parse(transform.FindChild("price").GetComponent<UILabel>().text);
+			int coins = int.Parse(transform.FindChild("price").GetComponent<UILabel>().text);
 			int prefCoins = PlayerPrefs.GetInt ("coins");
 			// With a price of 250 and 300 stored coins, 50 coins remain.
-			if (price <= prefCoins){
-				PlayerPrefs.SetInt("coins", prefCoins-price);
+			if (coins <= prefCoins){
+				PlayerPrefs.SetInt("coins", prefCoins-coins);
 				// The active character is stored lowercased.
 				PlayerPrefs.SetString("actChar",GameObject.Find ("name").GetComponent<UILabel>().text.ToLower());
 				GameObject.Find ("price").GetComponent<UILabel>().enabled = false;
